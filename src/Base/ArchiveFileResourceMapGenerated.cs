@@ -787,13 +787,13 @@ namespace Fenlalio.Archive.Entities.Base
 					{
 
 						case "Alias": 
-							// GetPersistenceValue returns the value from before the first change.
-							// A null stored value here would throw instead of comparing.
-							if(!GetPersistenceValue("Alias").Equals(castEntity.Alias)) return false;
+							// GetPersistenceValue returns the value from before the first change,
+							// which may be null.
+							if(!object.Equals(GetPersistenceValue("Alias"), castEntity.Alias)) return false;
 							break;
 
 						case "CanBeDeleted": 
-							if(!GetPersistenceValue("CanBeDeleted").Equals(castEntity.CanBeDeleted)) return false;
+							if(!object.Equals(GetPersistenceValue("CanBeDeleted"), castEntity.CanBeDeleted)) return false;
 							break;
 
 						case "DateCreated": 
@@ -801,7 +801,7 @@ namespace Fenlalio.Archive.Entities.Base
 							break;
 
 						case "FileId": 
-							if(!GetPersistenceValue("FileId").Equals(castEntity.FileId)) return false;
+							if(!object.Equals(GetPersistenceValue("FileId"), castEntity.FileId)) return false;
 							break;
 
 						case "FolderPath": 
