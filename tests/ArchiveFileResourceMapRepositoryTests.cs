@@ -208,5 +208,39 @@ namespace Fenlalio.Archive.Entities.Tests
 		}
 
 		#endregion
+
+		#region Bulk
+
+		[Fact]
+		public void BulkCUDInsertsUpdatesAndDeletesInOneCall()
+		{
+			ArchiveFileResourceMap updated = Stored("file-1", "old");
+			ArchiveFileResourceMap deleted = Stored("file-2", "b");
+			ArchiveFileResourceMap withoutAlias = ArchiveFileResourceMapTests.Sample(null, null);
+			ArchiveFileResourceMap inserted = ArchiveFileResourceMapTests.Sample("file-4", "d");
+			updated.Alias = "new";
+
+			Repository.BulkCUD(new[] { withoutAlias, inserted }, new[] { updated }, new[] { deleted.Id });
+
+			Assert.Equal(2, updated.VersionNumber);
+			Assert.Equal(1, inserted.VersionNumber);
+			Assert.Equal(new[] { updated.Id, withoutAlias.Id, inserted.Id }, Ids(Repository.GetAll()));
+			Assert.Equal(new[] { updated, withoutAlias, inserted }, Repository.GetAll());
+		}
+
+		[Fact]
+		public void BulkCUDWithAStaleVersionWritesNothing()
+		{
+			ArchiveFileResourceMap stale = Repository.GetById(Stored("file-1", "a").Id);
+			ArchiveFileResourceMap fresh = Repository.GetById(stale.Id);
+			fresh.Alias = "fresh";
+			fresh.Persist();
+			stale.CanBeDeleted = false;
+
+			Assert.Throws<DBConcurrencyException>(() => Repository.BulkCUD(new[] { ArchiveFileResourceMapTests.Sample("file-2", "b") }, new[] { stale }, new long[0]));
+			Assert.Equal(new[] { fresh }, Repository.GetAll());
+		}
+
+		#endregion
 	}
 }

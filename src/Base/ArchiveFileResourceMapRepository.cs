@@ -79,13 +79,24 @@ namespace  Fenlalio.Archive.Entities.Base
                 // Stores the enum's underlying integer, so FolderPathTypeEnum members must keep
                 // their positions for stored rows to keep their meaning.
                 record.SetInt32(0, (System.Int32)item.FolderPath);
-                // SetString with a null FileId or Alias does not write DBNull; only CanBeDeleted
-                // gets an explicit null branch here.
-                record.SetString(1, item.FileId);
-                record.SetString(2, item.Alias);
+                // A null FileId, Alias or CanBeDeleted is sent as DBNull.
+                if (item.FileId != null)
+                {
+                    record.SetString(1, item.FileId);
+                }
+                else
+                {
+                    record.SetDBNull(1);
+                }
+                if (item.Alias != null)
+                {
+                    record.SetString(2, item.Alias);
+                }
+                else
+                {
+                    record.SetDBNull(2);
+                }
                 record.SetDateTime(3, item.DateCreated);
-                // CanBeDeleted is the only nullable column handled here; a null value is sent as
-                // DBNull instead of being cast.
                 if (item.CanBeDeleted != null)
                 {
                     record.SetBoolean(4, (System.Boolean)item.CanBeDeleted);
@@ -163,8 +174,22 @@ namespace  Fenlalio.Archive.Entities.Base
             foreach (ArchiveFileResourceMap item in (this))
             {
                 record.SetInt32(0, (System.Int32)item.FolderPath);
-                record.SetString(1, item.FileId);
-                record.SetString(2, item.Alias);
+                if (item.FileId != null)
+                {
+                    record.SetString(1, item.FileId);
+                }
+                else
+                {
+                    record.SetDBNull(1);
+                }
+                if (item.Alias != null)
+                {
+                    record.SetString(2, item.Alias);
+                }
+                else
+                {
+                    record.SetDBNull(2);
+                }
                 record.SetDateTime(3, item.DateCreated);
                 if (item.CanBeDeleted != null)
                 {

@@ -147,3 +147,35 @@ RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
 	WHERE m.FileId IN (SELECT x."Value" FROM json_to_recordset($1) AS x("Value" text))
 	RETURNING m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted;
 $$;
+
+-- BulkCUD: deletes the Ids of DeleteTable, updates the rows of UpdateTable whose version still
+-- matches and inserts the rows of InsertTable in PersistOrder. Returns a row for each insert
+-- ('I', its PersistOrder, new Id, version) and for each update that matched ('U', its RowIdx,
+-- Id, new version).
+
+CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapBulkCUD(InsertTable json, UpdateTable json, DeleteTable json)
+RETURNS TABLE (RowKind text, RowIdx integer, NewId bigint, NewVersionNumber integer) LANGUAGE plpgsql AS $$
+DECLARE
+	r record;
+BEGIN
+	DELETE FROM dbo.ArchiveFileResourceMap AS m WHERE m.Id IN (SELECT x."Id" FROM json_to_recordset($3) AS x("Id" bigint));
+
+	RETURN QUERY
+	UPDATE dbo.ArchiveFileResourceMap AS m
+	SET FolderPath = x."FolderPath", FileId = x."FileId", Alias = x."Alias", DateCreated = x."DateCreated",
+		CanBeDeleted = x."CanBeDeleted", VersionNumber = m.VersionNumber + 1, UpdatedOn = localtimestamp
+	FROM json_to_recordset($2) AS x("FolderPath" integer, "FileId" text, "Alias" text, "DateCreated" timestamp,
+		"CanBeDeleted" boolean, "Id" bigint, "VersionNumber" integer, "RowIdx" integer)
+	WHERE m.Id = x."Id" AND m.VersionNumber = x."VersionNumber"
+	RETURNING 'U'::text, x."RowIdx", m.Id, m.VersionNumber;
+
+	FOR r IN SELECT * FROM json_to_recordset($1) AS x("FolderPath" integer, "FileId" text, "Alias" text,
+		"DateCreated" timestamp, "CanBeDeleted" boolean, "PersistOrder" integer) ORDER BY x."PersistOrder"
+	LOOP
+		RETURN QUERY
+		INSERT INTO dbo.ArchiveFileResourceMap AS m (FolderPath, FileId, Alias, DateCreated, CanBeDeleted)
+		VALUES (r."FolderPath", r."FileId", r."Alias", r."DateCreated", r."CanBeDeleted")
+		RETURNING 'I'::text, r."PersistOrder", m.Id, m.VersionNumber;
+	END LOOP;
+END
+$$;
