@@ -20,7 +20,8 @@ CREATE TABLE IF NOT EXISTS dbo.ArchiveFileResourceMap
 	UpdatedOn timestamp NOT NULL DEFAULT localtimestamp
 );
 
--- The columns that the ...WithoutAuditFields procedures return.
+-- The columns that the ...WithoutAuditFields procedures return; each of them returns what its
+-- twin with the audit fields returns, without those.
 CREATE OR REPLACE VIEW dbo.ArchiveFileResourceMapFields AS
 	SELECT Id, VersionNumber, FolderPath, FileId, Alias, DateCreated, CanBeDeleted FROM dbo.ArchiveFileResourceMap;
 
@@ -57,7 +58,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapGetByIdWithoutAuditFields(Id bigint)
 RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
-	SELECT * FROM dbo.ArchiveFileResourceMapFields AS m WHERE m.Id = $1;
+	SELECT m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted FROM dbo.ArchiveFileResourceMapGetById($1) AS m;
 $$;
 
 -- GetAll
@@ -69,7 +70,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapGetAllWithoutAuditFields()
 RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
-	SELECT * FROM dbo.ArchiveFileResourceMapFields AS m ORDER BY m.Id;
+	SELECT m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted FROM dbo.ArchiveFileResourceMapGetAll() AS m;
 $$;
 
 -- BulkLoad: the rows of the given Ids, rows StartIdx to EndIdx (1-based, both included) in Id order
@@ -83,9 +84,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapBulkLoadWithoutAuditFields(ArchiveFileResourceMapIds json, StartIdx bigint, EndIdx bigint)
 RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
-	SELECT * FROM dbo.ArchiveFileResourceMapFields AS m
-	WHERE m.Id IN (SELECT x."Id" FROM json_to_recordset($1) AS x("Id" bigint))
-	ORDER BY m.Id OFFSET $2 - 1 LIMIT greatest($3 - $2 + 1, 0);
+	SELECT m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted FROM dbo.ArchiveFileResourceMapBulkLoad($1, $2, $3) AS m;
 $$;
 
 -- GetDeletableFileResouceMap: deletable rows created before OlderThan (all when it is null), paged as BulkLoad
@@ -99,9 +98,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapGetDeletableFileResouceMapWithoutAuditFields(OlderThan timestamp, StartIdx bigint, EndIdx bigint)
 RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
-	SELECT * FROM dbo.ArchiveFileResourceMapFields AS m
-	WHERE m.CanBeDeleted AND ($1 IS NULL OR m.DateCreated < $1)
-	ORDER BY m.Id OFFSET $2 - 1 LIMIT greatest($3 - $2 + 1, 0);
+	SELECT m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted FROM dbo.ArchiveFileResourceMapGetDeletableFileResouceMap($1, $2, $3) AS m;
 $$;
 
 -- GetFileResouceMapByTypeAndFileId
@@ -113,7 +110,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapGetFileResouceMapByTypeAndFileIdWithoutAuditFields(FolderPath integer, FileId text)
 RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
-	SELECT * FROM dbo.ArchiveFileResourceMapFields AS m WHERE m.FolderPath = $1 AND m.FileId = $2 ORDER BY m.Id;
+	SELECT m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted FROM dbo.ArchiveFileResourceMapGetFileResouceMapByTypeAndFileId($1, $2) AS m;
 $$;
 
 -- GetFileResouceMapForFileIds
@@ -127,9 +124,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapGetFileResouceMapForFileIdsWithoutAuditFields(FolderPath integer, FileIds json)
 RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
-	SELECT * FROM dbo.ArchiveFileResourceMapFields AS m
-	WHERE m.FolderPath = $1 AND m.FileId IN (SELECT x."Value" FROM json_to_recordset($2) AS x("Value" text))
-	ORDER BY m.Id;
+	SELECT m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted FROM dbo.ArchiveFileResourceMapGetFileResouceMapForFileIds($1, $2) AS m;
 $$;
 
 -- DeleteBulkResouceMapForFileIds: deletes the rows of the given file ids and returns them
@@ -143,9 +138,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION dbo.ArchiveFileResourceMapDeleteBulkResouceMapForFileIdsWithoutAuditFields(FileIds json)
 RETURNS SETOF dbo.ArchiveFileResourceMapFields LANGUAGE sql AS $$
-	DELETE FROM dbo.ArchiveFileResourceMap AS m
-	WHERE m.FileId IN (SELECT x."Value" FROM json_to_recordset($1) AS x("Value" text))
-	RETURNING m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted;
+	SELECT m.Id, m.VersionNumber, m.FolderPath, m.FileId, m.Alias, m.DateCreated, m.CanBeDeleted FROM dbo.ArchiveFileResourceMapDeleteBulkResouceMapForFileIds($1) AS m;
 $$;
 
 -- BulkCUD: deletes the Ids of DeleteTable, updates the rows of UpdateTable whose version still
