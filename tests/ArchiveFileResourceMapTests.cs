@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using Fenlalio.Archive.Entities.Base;
 using Fenlalio.CommonLibrary.Entities;
 using Fenlalio.CommonLibrary.Serialization;
@@ -64,6 +65,7 @@ namespace Fenlalio.Archive.Entities.Tests
 			Assert.Null(read.Alias);
 			Assert.Null(read.FileId);
 			Assert.Null(read.CanBeDeleted);
+			Assert.Throws<SerializationException>(() => BaseEntity.DeserializeFromBinary(BitConverter.GetBytes(12345)));
 		}
 
 		[Fact]
@@ -75,6 +77,7 @@ namespace Fenlalio.Archive.Entities.Tests
 			ArchiveFileResourceMap read = (ArchiveFileResourceMap)BaseEntity.DeserializeFromXml(xml);
 			Assert.Equal(map, read);
 			Assert.Equal(3, read.VersionNumber);
+			Assert.Throws<SerializationException>(() => BaseEntity.DeserializeFromXml("<Unknown Id=\"1\" />"));
 
 			XmlSerializationConfig elements = new XmlSerializationConfig();
 			foreach (string fieldName in new[] { "Id", "VersionNumber", "Alias", "CanBeDeleted", "DateCreated", "FileId", "FolderPath" })
