@@ -71,7 +71,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 			else
 			{
 				parameter.DbType = dbType;
-				parameter.Value = value is DateTime ? DateTime.SpecifyKind((DateTime)value, DateTimeKind.Unspecified) : (value ?? DBNull.Value);
+				parameter.Value = WithoutKind(value) ?? DBNull.Value;
 			}
 			command.Parameters.Add(parameter);
 		}
@@ -106,6 +106,14 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
 		#region Helper Methods
 
+		/// <summary>
+		/// A date without its DateTimeKind, as SQL Server's datetime2 has none; other values as they are.
+		/// </summary>
+		private static object WithoutKind(object value)
+		{
+			return value is DateTime ? DateTime.SpecifyKind((DateTime)value, DateTimeKind.Unspecified) : value;
+		}
+
 		private static string ToJson(IEnumerable<SqlDataRecord> records)
 		{
 			List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
@@ -117,8 +125,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 					Dictionary<string, object> row = new Dictionary<string, object>();
 					for (int i = 0; i < record.FieldCount; i++)
 					{
-						object value = record.IsDBNull(i) ? null : record.GetValue(i);
-						row[record.GetName(i)] = value is DateTime ? DateTime.SpecifyKind((DateTime)value, DateTimeKind.Unspecified) : value;
+						row[record.GetName(i)] = record.IsDBNull(i) ? null : WithoutKind(record.GetValue(i));
 					}
 					rows.Add(row);
 				}
