@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using Fenlalio.Archive.Entities.Base;
 using Fenlalio.CommonLibrary.Entities;
+using Microsoft.SqlServer.Server;
 using Xunit;
 
 #endregion
@@ -239,6 +240,15 @@ namespace Fenlalio.Archive.Entities.Tests
 
 			Assert.Throws<DBConcurrencyException>(() => Repository.BulkCUD(new[] { ArchiveFileResourceMapTests.Sample("file-2", "b") }, new[] { stale }, new long[0]));
 			Assert.Equal(new[] { fresh }, Repository.GetAll());
+		}
+
+		[Fact]
+		public void UpdateTableNumbersItsRowsFromZeroOnEveryPass()
+		{
+			IEnumerable<SqlDataRecord> table = new ArchiveFileResourceMapUpdateTable(new[] { ArchiveFileResourceMapTests.Sample("file-1", "a"), ArchiveFileResourceMapTests.Sample("file-2", "b") });
+
+			Assert.Equal(new[] { 0, 1 }, table.Select(record => record.GetInt32(7)));
+			Assert.Equal(new[] { 0, 1 }, table.Select(record => record.GetInt32(7)));
 		}
 
 		#endregion

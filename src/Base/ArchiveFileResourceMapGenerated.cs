@@ -45,7 +45,7 @@ namespace Fenlalio.Archive.Entities.Base
 		/// Shared by all instances and created lazily by the Repository property. It can be
 		/// replaced through the setter.
 		/// </summary>
-		private static ArchiveFileResourceMapRepository repository;
+		private static volatile ArchiveFileResourceMapRepository repository;
 		/// <summary>
 		/// Connection name passed to the repository when it is first created.
 		/// </summary>
@@ -162,11 +162,11 @@ namespace Fenlalio.Archive.Entities.Base
 					{
 						if (repository == null)
 						{
-							repository = new ArchiveFileResourceMapRepository(ArchiveFileResourceMap.dataBaseName);
-							// Initialize runs before the field is handed out on later calls, but
-							// the field is assigned first. A concurrent reader that skips the lock
-							// could therefore see the instance before Initialize has finished.
-							repository.Initialize();
+							// The field is assigned only after Initialize has finished, so a
+							// concurrent reader that skips the lock never sees an uninitialized one.
+							ArchiveFileResourceMapRepository newRepository = new ArchiveFileResourceMapRepository(ArchiveFileResourceMap.dataBaseName);
+							newRepository.Initialize();
+							repository = newRepository;
 						}
 					}
 				}

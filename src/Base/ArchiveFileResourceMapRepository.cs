@@ -121,8 +121,7 @@ namespace  Fenlalio.Archive.Entities.Base
     public class ArchiveFileResourceMapUpdateTable : UpdateTable<ArchiveFileResourceMap>, System.Collections.Generic.IEnumerable<SqlDataRecord>
     {
         /// <summary>
-        /// Instance field that is never reset, so enumerating the same table a second time
-        /// continues numbering from where the first pass stopped.
+        /// Row number of the next record; reset at the start of every pass over the table.
         /// </summary>
         private int counter;
 
@@ -171,6 +170,7 @@ namespace  Fenlalio.Archive.Entities.Base
             tableStructure[7] = new SqlMetaData("RowIdx", SqlDbType.Int);
 
             record = new SqlDataRecord(tableStructure);
+            counter = 0;
             foreach (ArchiveFileResourceMap item in (this))
             {
                 record.SetInt32(0, (System.Int32)item.FolderPath);
@@ -202,7 +202,7 @@ namespace  Fenlalio.Archive.Entities.Base
                 record.SetInt64(5, item.Id);
                 record.SetInt32(6, item.VersionNumber);
                 // Post-increment gives the first row 0, then 1, 2 and so on; for three items
-                // RowIdx is 0, 1, 2.
+                // RowIdx is 0, 1, 2 on every pass.
                 record.SetInt32(7, counter++);
     
                 item.PrepareDataRecord(record);
