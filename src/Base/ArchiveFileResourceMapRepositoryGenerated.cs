@@ -105,14 +105,14 @@ namespace  Fenlalio.Archive.Entities.Base
         {
             if (mode == 2)
             {
-                Database.AddInParameter((DbCommand)command, "Id", DbType.Int64, GetDbValue(entity.Id));
+                Database.AddInParameter(command, "Id", DbType.Int64, GetDbValue(entity.Id));
             }
-            Database.AddInParameter((DbCommand)command, "FolderPath", DbType.Int32, GetDbValue(entity.FolderPath));
-            Database.AddInParameter((DbCommand)command, "FileId", DbType.String, GetDbValue(entity.FileId));
-            Database.AddInParameter((DbCommand)command, "Alias", DbType.String, GetDbValue(entity.Alias));
-            Database.AddInParameter((DbCommand)command, "DateCreated", DbType.DateTime2, GetDbValue(entity.DateCreated));
-            Database.AddInParameter((DbCommand)command, "CanBeDeleted", DbType.Boolean, GetDbValue(entity.CanBeDeleted));
-            Database.AddInParameter((DbCommand)command, "PersistOrder", DbType.Int32, GetDbValue(entity.PersistOrder));
+            Database.AddInParameter(command, "FolderPath", DbType.Int32, GetDbValue(entity.FolderPath));
+            Database.AddInParameter(command, "FileId", DbType.String, GetDbValue(entity.FileId));
+            Database.AddInParameter(command, "Alias", DbType.String, GetDbValue(entity.Alias));
+            Database.AddInParameter(command, "DateCreated", DbType.DateTime2, GetDbValue(entity.DateCreated));
+            Database.AddInParameter(command, "CanBeDeleted", DbType.Boolean, GetDbValue(entity.CanBeDeleted));
+            Database.AddInParameter(command, "PersistOrder", DbType.Int32, GetDbValue(entity.PersistOrder));
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace  Fenlalio.Archive.Entities.Base
         /// <param name="entity">Entity where the data values come from</param>
         protected override void AddDeleteParameters(DbCommand command, ArchiveFileResourceMap entity)
         {
-            Database.AddInParameter((DbCommand)command, "Id", DbType.Int64, GetDbValue(entity.Id));
+            Database.AddInParameter(command, "Id", DbType.Int64, GetDbValue(entity.Id));
         }
 
         #endregion Insert and Update Parameters
