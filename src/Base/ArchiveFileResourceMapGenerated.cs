@@ -302,7 +302,7 @@ namespace Fenlalio.Archive.Entities.Base
 			// it.
 			for (short fieldSerializationCode = br.ReadInt16(); fieldSerializationCode != END_OF_OBJECT_SERIALIZATION_TOKEN && fieldSerializationCode != END_OF_SERIALIZATION_STREAM_TOKEN;fieldSerializationCode = br.ReadInt16())
 			{
-				if (fieldSerializationCode == 0)
+				if (fieldSerializationCode == GO_TO_BASE_SERIALIZATION_TOKEN)
 				{
 					base.DeserializeFieldsFromBinary(br);
 				}else if (fieldSerializationCode == 1)
